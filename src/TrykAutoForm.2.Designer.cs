@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Trykbot
 {
-    partial class TrykAutoForm
+    partial class TrykAutoForm2
     {
         /// <summary>
         ///  Required designer variable.

@@ -7,7 +7,7 @@ using Trykbot.Workers;
 
 namespace Trykbot
 {
-    internal partial class TrykAutoForm : Form
+    internal partial class TrykAutoForm2 : Form
     {
         /// <summary>
         /// Form heights in pixels; SetupInitial moves the form down by half the difference (360 -
@@ -21,7 +21,7 @@ namespace Trykbot
         public bool TrykDoneWithSuccess = false;
         private WorkerPushAutoBot m_worker;
 
-        public TrykAutoForm()
+        public TrykAutoForm2()
         {
             SetupInitial();
         }
