@@ -187,8 +187,6 @@ namespace Trykbot.SB
                         retVal.errorCode = SBHandler_ErrorCode.BAD_SB_ID;
                         retVal.errorextras = new List<string>() { ex.Message };
                     }
-                    // A null device with no exception leaves retVal as OK, so a bot that is never
-                    // found is reported as success.
                     if (botDev != null)
                     {
                         if (ShouldCancel(reportBackWorker))
@@ -311,6 +309,10 @@ namespace Trykbot.SB
                             if (reportBackWorker != null) { reportBackWorker.ReportProgress(90); }
                         }
                         botDev = null;
+                    }
+                    else
+                    {
+                        retVal.errorCode = SBHandler_ErrorCode.BAD_SB_ID;
                     }
                 }
             }
