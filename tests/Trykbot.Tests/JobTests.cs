@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Trykbot.Tests
 {
-    public class TrykBotFormTests
+    public class JobTests
     {
         private static bool Idle(Form form)
         {
@@ -13,18 +13,17 @@ namespace Trykbot.Tests
                 && !Forms.Find(form, "buttonCancelSearch").Enabled && !Forms.Find(form, "labelSearchStopping").Visible;
         }
 
-        private static TrykBotForm SearchedForm(string paired, params string[] devices)
+        private static TrykBotForm FormWith(string paired, params string[] devices)
         {
             Nearby.Devices(devices);
             Config.MySwitchBot = paired;
-            TrykBotForm form = new TrykBotForm();
-            return form;
+            return new TrykBotForm();
         }
 
         [Fact]
         public void SearchListsOnlyTheSwitchBots()
         {
-            TrykBotForm form = SearchedForm("", Nearby.Bot(Nearby.A), Nearby.Other);
+            TrykBotForm form = FormWith("", Nearby.Bot(Nearby.A), Nearby.Other);
             CheckedListBox list = Forms.List(form);
             Forms.Run(form, () => Forms.Click(form, "buttonSearch"), () => Idle(form));
 
@@ -34,7 +33,7 @@ namespace Trykbot.Tests
         [Fact]
         public void ThePairedBotIsListedFirstTickedAndOnce()
         {
-            TrykBotForm form = SearchedForm(Nearby.B.ToLower(), Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B));
+            TrykBotForm form = FormWith(Nearby.B.ToLower(), Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B));
             CheckedListBox list = Forms.List(form);
             Forms.Run(form, () => Forms.Click(form, "buttonSearch"), () => Idle(form));
 
@@ -45,7 +44,7 @@ namespace Trykbot.Tests
         [Fact]
         public void CancelEndsTheSearchAndTakesNoMoreBots()
         {
-            TrykBotForm form = SearchedForm("", Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B), Nearby.Bot(Nearby.C));
+            TrykBotForm form = FormWith("", Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B), Nearby.Bot(Nearby.C));
             bool cancelled = false, stoppingShown = false, idleAfter = false;
             CheckedListBox list = Forms.List(form);
             Forms.Run(form, () => Forms.Click(form, "buttonSearch"), () =>
@@ -68,7 +67,7 @@ namespace Trykbot.Tests
         [Fact]
         public void TickingABotPairsItAndUntickingClearsIt()
         {
-            TrykBotForm form = SearchedForm("", Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B));
+            TrykBotForm form = FormWith("", Nearby.Bot(Nearby.A), Nearby.Bot(Nearby.B));
             string first = null, second = null, shownPaired = null;
             bool firstUnticked = false;
             Forms.Run(form, () => Forms.Click(form, "buttonSearch"), () =>
@@ -98,7 +97,7 @@ namespace Trykbot.Tests
         [Fact]
         public void TrykPressesThePairedBot()
         {
-            TrykBotForm form = SearchedForm(Nearby.A, Nearby.Bot(Nearby.A));
+            TrykBotForm form = FormWith(Nearby.A, Nearby.Bot(Nearby.A));
             var output = Nearby.CaptureOutput();
             Forms.Run(form, () => Forms.Click(form, "buttonPress"), () => Forms.Find(form, "buttonPress").Enabled);
 
@@ -108,7 +107,7 @@ namespace Trykbot.Tests
         [Fact]
         public void AboutShowsTheTextItIsGiven()
         {
-            TrykBotForm form = SearchedForm("");
+            TrykBotForm form = FormWith("");
             string shown = null;
             Forms.Run(form, () => form.BeginInvoke(new Action(() =>
                 ((MenuStrip)Forms.Find(form, "menuStrip1")).Items.Cast<ToolStripMenuItem>().SelectMany(menu => menu.DropDownItems.Cast<ToolStripItem>())
