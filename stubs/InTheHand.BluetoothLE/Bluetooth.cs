@@ -19,7 +19,7 @@ namespace InTheHand.Bluetooth
 
         public static Task<bool> GetAvailabilityAsync()
         {
-            return Task.FromResult(File.Exists(Environment.GetEnvironmentVariable("BLE_STANDIN_DEVICES") ?? ""));
+            return Task.FromResult(File.Exists(Environment.GetEnvironmentVariable("BLE_STANDIN_DEVICES")));
         }
 
         public static Task<IReadOnlyCollection<BluetoothDevice>> ScanForDevicesAsync(RequestDeviceOptions options = null, CancellationToken cancellationToken = default(CancellationToken))
@@ -59,7 +59,7 @@ namespace InTheHand.Bluetooth
         {
             List<BluetoothDevice> devices = new List<BluetoothDevice>();
             string path = Environment.GetEnvironmentVariable("BLE_STANDIN_DEVICES");
-            if (!File.Exists(path ?? ""))
+            if (!File.Exists(path))
             {
                 return devices;
             }
