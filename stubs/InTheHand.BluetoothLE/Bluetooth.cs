@@ -49,10 +49,15 @@ namespace InTheHand.Bluetooth
             {
                 if (id != null && s_knownIds.Contains(id))
                 {
-                    device = ListedDevices().FirstOrDefault(d => string.Equals(d.Id, id, StringComparison.OrdinalIgnoreCase));
+                    device = FindListed(id);
                 }
             }
             return Task.FromResult(device);
+        }
+
+        internal static BluetoothDevice FindListed(string id)
+        {
+            return ListedDevices().FirstOrDefault(d => string.Equals(d.Id, id, StringComparison.OrdinalIgnoreCase));
         }
 
         internal static List<BluetoothDevice> ListedDevices()
@@ -132,7 +137,7 @@ namespace InTheHand.Bluetooth
 
         public Task ConnectAsync()
         {
-            IsConnected = Bluetooth.ListedDevices().Any(d => string.Equals(d.Id, m_device.Id, StringComparison.OrdinalIgnoreCase));
+            IsConnected = Bluetooth.FindListed(m_device.Id) != null;
             return Task.CompletedTask;
         }
 
