@@ -207,6 +207,7 @@ namespace Trykbot.SB
                             completedTask = (object.ReferenceEquals(completedTask, attempt)) ? null : completedTask;
                             if (ShouldCancel(reportBackWorker))
                             {
+                                botDev.Gatt.Disconnect();
                                 return SBOperationResult.CancelResult;
                             }
                             if (!botDev.Gatt.IsConnected)
@@ -223,6 +224,7 @@ namespace Trykbot.SB
                         {
                             if (ShouldCancel(reportBackWorker))
                             {
+                                botDev.Gatt.Disconnect();
                                 return SBOperationResult.CancelResult;
                             }
                             if (reportBackWorker != null) { reportBackWorker.ReportProgress(15); }
