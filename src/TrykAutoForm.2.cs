@@ -157,9 +157,16 @@ namespace Trykbot
 
                     StopShowingProgressPushBar(false);
 
-                    // exit - Show() done by Application_ApplicationExit()
+                    // exit if OK, else show the form
                     TrykDoneWithSuccess = string.IsNullOrEmpty(pushError);
-                    this.Close();
+                    if (TrykDoneWithSuccess)
+                    {
+                        this.Close();
+                    }
+                    else
+                    {
+                        WindowState = FormWindowState.Normal;
+                    }
 
                     // done
                 }

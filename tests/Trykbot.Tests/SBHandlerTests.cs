@@ -1,6 +1,4 @@
-using System;
 using System.ComponentModel;
-using System.IO;
 using System.Threading.Tasks;
 using Trykbot.SB;
 using Xunit;
@@ -13,7 +11,7 @@ namespace Trykbot.Tests
         [Fact]
         public async Task BluetoothOffGivesNoBleForSearchAndPress()
         {
-            Environment.SetEnvironmentVariable("BLE_STANDIN_DEVICES", Path.Combine(Path.GetTempPath(), "trykbot-no-radio.txt"));
+            Nearby.RadioOff();
 
             Assert.Equal(SBHandler_ErrorCode.NO_BLE, (await SBHandler.FindBots()).errorCode);
             Assert.Equal(SBHandler_ErrorCode.NO_BLE, (await SBHandler.PushBot(Nearby.A)).errorCode);
