@@ -254,6 +254,11 @@ namespace Trykbot
         {
             try
             {
+                if (e.Error != null)
+                {
+                    SBHandler.SBOperationResult searchResult = new SBHandler.SBOperationResult() { errorCode = SBHandler.SBHandler_ErrorCode.SYSTEM_ERROR, errorextras = new List<string>() { e.Error.GetBaseException().Message } };
+                    MessageBox.Show(this, searchResult.GetErrorString(), "Søgning havde problemer", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
                 if (m_workerSearch != null)
                 {
                     m_workerSearch.RunWorkerCompleted -= WorkerSearch_RunWorkerCompleted;
@@ -347,8 +352,10 @@ namespace Trykbot
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AboutTrykIDForm form = new AboutTrykIDForm(this.Text);
-            form.ShowDialog();
+            using (AboutTrykIDForm form = new AboutTrykIDForm(this.Text))
+            {
+                form.ShowDialog();
+            }
         }
     }
 }
