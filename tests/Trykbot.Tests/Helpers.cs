@@ -32,11 +32,6 @@ namespace Trykbot.Tests
             Environment.SetEnvironmentVariable("BLE_STANDIN_DEVICES", path);
         }
 
-        internal static void RadioOff()
-        {
-            Environment.SetEnvironmentVariable("BLE_STANDIN_DEVICES", Path.Combine(Path.GetTempPath(), "trykbot-no-radio.txt"));
-        }
-
         internal static StringWriter CaptureOutput()
         {
             StringWriter output = new StringWriter();

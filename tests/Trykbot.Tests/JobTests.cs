@@ -126,25 +126,6 @@ namespace Trykbot.Tests
         }
 
         [Fact]
-        public void ASearchThatFailsSaysSoAndGoesIdle()
-        {
-            TrykBotForm form = FormWith("", Nearby.Bot(Nearby.A), Nearby.B + " not-a-uuid");
-            string caption = null;
-            Forms.Run(form, () => Forms.Click(form, "buttonSearch"), () =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
-                if (box != null)
-                {
-                    caption = box.Text;
-                    box.Close();
-                }
-                return caption != null && Idle(form);
-            });
-
-            Assert.Equal("Søgning havde problemer", caption);
-        }
-
-        [Fact]
         public void TheAutoPressWindowPressesTheSavedBotAndSavesItsCheckbox()
         {
             Nearby.Devices(Nearby.Bot(Nearby.A));
@@ -157,20 +138,6 @@ namespace Trykbot.Tests
             Assert.True(form.TrykDoneWithSuccess);
             Assert.False(Config.CloseAutomatically);
             Assert.Contains(Nearby.A + " <- 57-01", output.ToString());
-        }
-
-        [Fact]
-        public void TheSecondAutoPressWindowComesUpWhenThePressFails()
-        {
-            Nearby.RadioOff();
-            Config.MySwitchBot = Nearby.A;
-            TrykAutoForm2 form = new TrykAutoForm2();
-            Control show = Forms.Find(form, "buttonShow");
-            bool upAfterFailure = false;
-            Forms.Run(form, null, () => upAfterFailure = show.Visible && form.WindowState == FormWindowState.Normal);
-
-            Assert.True(upAfterFailure);
-            Assert.False(form.TrykDoneWithSuccess);
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.IO;
 using System.Threading.Tasks;
 using Trykbot.SB;
 using Xunit;
@@ -11,7 +13,7 @@ namespace Trykbot.Tests
         [Fact]
         public async Task BluetoothOffGivesNoBleForSearchAndPress()
         {
-            Nearby.RadioOff();
+            Environment.SetEnvironmentVariable("BLE_STANDIN_DEVICES", Path.Combine(Path.GetTempPath(), "trykbot-no-radio.txt"));
 
             Assert.Equal(SBHandler_ErrorCode.NO_BLE, (await SBHandler.FindBots()).errorCode);
             Assert.Equal(SBHandler_ErrorCode.NO_BLE, (await SBHandler.PushBot(Nearby.A)).errorCode);
