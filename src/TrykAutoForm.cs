@@ -9,7 +9,7 @@ namespace Trykbot
     {
         WorkerPushAutoBot _workerPush = null;
         const int CLOSE_AWAIT_MS = 5000;
-        const int SCAN_PERCENT = 7;
+        const int SCAN_PERCENT = (int)SB.SBHandler.ActionProgressPercentages.ScanningAll;
         const int PROGRESS_DOT_COUNT = 3;
         const int WAIT_STEP_MS = 1000;
         public Boolean TrykDoneWithSuccess { get; protected set; }

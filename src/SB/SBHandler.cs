@@ -160,7 +160,7 @@ namespace Trykbot.SB
                 {
                     return SBOperationResult.CancelResult;
                 }
-                if (reportBackWorker != null) { reportBackWorker.ReportProgress(0); }
+                if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Starting); }
                 var serviceUUid = BluetoothUuid.GetDescriptor(SB_SERVICE_UUID_STR);
                 var charWriteUUid = BluetoothUuid.GetCharacteristic(SB_CHARACTERISTIC_WRITE_UUID_STR);
                 var charReadUUid = BluetoothUuid.GetCharacteristic(SB_CHARACTERISTIC_READ_UUID_STR);
@@ -168,7 +168,7 @@ namespace Trykbot.SB
                 {
                     return SBOperationResult.CancelResult;
                 }
-                if (reportBackWorker != null) { reportBackWorker.ReportProgress(5); }
+                if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Finding); }
                 bool bleAvailable = await Bluetooth.GetAvailabilityAsync();
                 if (!bleAvailable)
                 {
@@ -179,7 +179,7 @@ namespace Trykbot.SB
                     BluetoothDevice botDev = null;
                     try
                     {
-                        if (reportBackWorker != null) { reportBackWorker.ReportProgress(7); }
+                        if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.ScanningAll); }
                         botDev = await FindTheBot(m_macId);
                     }
                     catch (Exception ex)
@@ -194,7 +194,7 @@ namespace Trykbot.SB
                             //NOTE we are not disconnecting since nothing was connected..
                             return SBOperationResult.CancelResult;
                         }
-                        if (reportBackWorker != null) { reportBackWorker.ReportProgress(10); }
+                        if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.FindingRunning); }
                         Task attempt = null;
                         // The connect loop and the scan in FindTheBot each measure their own
                         // window from their own start. One attempt can wait up to TIMEOUT_PUSH_MS
@@ -227,14 +227,14 @@ namespace Trykbot.SB
                                 botDev.Gatt.Disconnect();
                                 return SBOperationResult.CancelResult;
                             }
-                            if (reportBackWorker != null) { reportBackWorker.ReportProgress(15); }
+                            if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Found); }
                             try
                             {
                                 if (ShouldCancel(reportBackWorker))
                                 {
                                     return SBOperationResult.CancelResult;
                                 }
-                                if (reportBackWorker != null) { reportBackWorker.ReportProgress(20); }
+                                if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.ServiceLookup); }
                                 // A missing service yields BAD_SB_WITHOUT_SERVICE with this
                                 // handler's id as the extra text, so the message ends with "ID: "
                                 // followed by the id.
@@ -250,13 +250,13 @@ namespace Trykbot.SB
                                     {
                                         return SBOperationResult.CancelResult;
                                     }
-                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress(25); }
+                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.ServiceFound); }
                                     var charachWrite = await theSvc.GetCharacteristicAsync(charWriteUUid);
                                     if (ShouldCancel(reportBackWorker))
                                     {
                                         return SBOperationResult.CancelResult;
                                     }
-                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress(30); }
+                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.FunctionLookup); }
                                     var charachRead = await theSvc.GetCharacteristicAsync(charReadUUid);
                                     if (charachRead == null || charachWrite == null)
                                     {
@@ -269,7 +269,7 @@ namespace Trykbot.SB
                                         {
                                             return SBOperationResult.CancelResult;
                                         }
-                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress(35); }
+                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.FunctionFound); }
                                         // Notifications on the read characteristic are started
                                         // before the command is written.
                                         await charachRead.StartNotificationsAsync();
@@ -277,7 +277,7 @@ namespace Trykbot.SB
                                         {
                                             return SBOperationResult.CancelResult;
                                         }
-                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress(50); }
+                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.SendingCommand); }
                                         // The two command bytes are sent exactly as given; the
                                         // press depends on this sequence.
                                         byte[] cmdBuf = new byte[] { 87, 1 };//push bot
@@ -288,7 +288,7 @@ namespace Trykbot.SB
                                         {
                                             return SBOperationResult.CancelResult;
                                         }
-                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress(65); }
+                                        if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.SentCommand); }
                                     }
                                     charachRead = null;
                                     charachWrite = null;
@@ -299,7 +299,7 @@ namespace Trykbot.SB
                             {
                                 try
                                 {
-                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress(80); }
+                                    if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Disconnecting); }
                                     botDev.Gatt.Disconnect();
                                 }
                                 catch { }
@@ -308,7 +308,7 @@ namespace Trykbot.SB
                             {
                                 return SBOperationResult.CancelResult;
                             }
-                            if (reportBackWorker != null) { reportBackWorker.ReportProgress(90); }
+                            if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Disconnected); }
                         }
                         botDev = null;
                     }
@@ -323,7 +323,7 @@ namespace Trykbot.SB
             {
                 return SBOperationResult.CancelResult;
             }
-            if (reportBackWorker != null) { reportBackWorker.ReportProgress(100); }
+            if (reportBackWorker != null) { reportBackWorker.ReportProgress((int)ActionProgressPercentages.Ended); }
             return retVal;
         }
 
