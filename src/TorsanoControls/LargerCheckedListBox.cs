@@ -27,7 +27,7 @@ namespace Trykbot.TorsanoControls
 
                 // When the list has no items, the checked state is drawn, which matches the "Some
                 // Item" placeholder.
-                CheckBoxState CurrentDrawState = (CheckBoxState)(Items.Count > 0 ? GetItemChecked(e.Index) ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal : CheckBoxState.CheckedNormal);
+                CheckBoxState CurrentDrawState = Items.Count > 0 ? GetItemChecked(e.Index) ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal : CheckBoxState.CheckedNormal;
 
                 Size CheckBoxSize = CheckBoxRenderer.GetGlyphSize(e.Graphics, CurrentDrawState);
 
